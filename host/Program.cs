@@ -31,18 +31,22 @@ public static class Program
     {
         var w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         var named = w.Skip(1).Select(n => Engine.all.Find(g => g.name == n)).ToArray();
-        if (w.Length == 2 && w[0] == "click" && named[0] != null)
+        if (w.Length == 2 && (w[0] == "click" || w[0] == "tap") && named[0] != null)
         {
             var at = named[0].transform.position;
             var b = named[0].GetComponent<Button>();
-            Tap(at, at, named[0].activeInHierarchy && b && b.interactable ? b.onClick : null);
+            Tap(at, at, w[0] == "click" && named[0].activeInHierarchy && b && b.interactable ? b.onClick : null);
+        }
+        else if (w.Length == 3 && w[0] == "swipe" && Num(w[1], out float dx) && Num(w[2], out float dy))
+        {
+            Tap(Empty, new Vector3(Empty.x + dx, Empty.y + dy, 0), null);
         }
         else if (line.Trim() == "key escape")
         {
             Input.Key();
             Engine.Step();
         }
-        else if (w.Length == 2 && w[0] == "wait" && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float s))
+        else if (w.Length == 2 && w[0] == "wait" && Num(w[1], out float s))
         {
             for (int i = 0; i < Math.Round(s / Engine.FrameTime); i++) Engine.Step();
         }
@@ -51,6 +55,9 @@ public static class Program
             Engine.Out.WriteLine("unknown command or name: " + line);
         }
     }
+
+    static bool Num(string text, out float value) =>
+        float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 
     /// <summary>A mouse press at one point and, a frame later, its release at the other; a button's click comes with the release.</summary>
     static void Tap(Vector3 at, Vector3 to, Action click)
@@ -76,7 +83,20 @@ public static class Program
     static T Add<T>(string name, Transform parent = null, string tag = "Untagged") where T : Component, new() =>
         Obj(name, parent, tag).AddComponent<T>();
 
-    static void Btn(string name, Action click, Transform parent = null) => Add<Button>(name, parent).onClick = click;
+    static Button Btn(string name, Action click, Transform parent = null)
+    {
+        var b = Add<Button>(name, parent);
+        b.onClick = click;
+        return b;
+    }
+
+    /// <summary>Five hidden objects, one for each patient.</summary>
+    static GameObject[] Five(string name) => Enumerable.Range(0, 5).Select(i =>
+    {
+        var g = Obj(name + i);
+        g.SetActive(false);
+        return g;
+    }).ToArray();
 
     /// <summary>The SoundManager with its eight clips; in a later scene its own Awake destroys it.</summary>
     static void AddSoundManager()
@@ -103,11 +123,45 @@ public static class Program
         Btn("MoreBTN", menu.MoreBTN);
     }
 
+    /// <summary>The five patient models, tagged Whole to Whole4, with the carousel's texts and buttons.</summary>
     static void Selection()
     {
+        AddSoundManager();
+        Add<CrossPromotion>("CrossPromotion");
+        var carousel = Add<SELECTIONScript>("SELECTIONScript");
+        carousel.Model3D = new[] { "Whole", "Whole1", "Whole2", "Whole3", "Whole4" }.Select(tag =>
+        {
+            var model = Obj(tag, null, tag);
+            model.AddComponent<Animation>();
+            model.AddComponent<MeshRenderer>().bounds = new Bounds(model.transform.position, new Vector3(2, 2, 2));
+            model.AddComponent<CubeScript>();
+            return model;
+        }).ToArray();
+        carousel.Model3DNAME = new[] { "Name", "Age", "Height", "Job" }.Select(n => Add<Text>(n)).ToArray();
+        // As in the scene: BTNleft steps back with RIGHTBTN, BTNright steps on with LEFTBTN.
+        carousel.BTNleft = Btn("BTNleft", carousel.RIGHTBTN);
+        carousel.BTNright = Btn("BTNright", carousel.LEFTBTN);
     }
 
     static void MainGame()
     {
+        AddSoundManager();
+        Add<AudioSource>("MusicManager");
+        Add<AdsInappManager>("AdsInappManager");
+        var game = Add<MAINGAMEScript>("MainGameManager");
+        game.CloseMouth = Five("CloseMouth");
+        game.OpenMouth = Five("OpenMouth");
+        game.smileMouth = Five("smileMouth");
+        game.paerticals = Enumerable.Range(0, 4).Select(i => Add<ParticleSystem>("paerticals" + i)).ToArray();
+        game.butns = Add<Animation>("butns").gameObject;
+        var soundMark = Add<Image>("soundBTN");
+        soundMark.enabled = false;
+        game.soundBTN = soundMark.gameObject;
+        game.PAN = Add<Animation>("PAN").gameObject;
+        game.Pause = Obj("Pause");
+        game.PanelPauseThings = new[] { Obj("PanelPauseThings0", game.Pause.transform),
+            Obj("PanelPauseThings1", game.Pause.transform), Obj("PanelPauseThings2", game.Pause.transform) };
+        game.PanelPauseThings[2].SetActive(false);
+        game.Pause.SetActive(false);
     }
 }
