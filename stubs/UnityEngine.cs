@@ -335,9 +335,10 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; Engine.Print(gameObject.name, "particles stop"); }
     }
 
-    /// <summary>A named placeholder with no sound in it.</summary>
+    /// <summary>A named placeholder with no sound in it; it lasts one second.</summary>
     public class AudioClip : Object
     {
+        public float length = 1;
         public AudioClip(string name) { this.name = name; }
     }
 
@@ -347,12 +348,14 @@ namespace UnityEngine
         public Sprite(string name) { this.name = name; }
     }
 
-    /// <summary>A clip plays until it is stopped.</summary>
+    /// <summary>A clip plays until it ends or is stopped.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool isPlaying;
+        double end;
         float level = 1;
+
+        public bool isPlaying => Engine.time < end;
 
         public float volume
         {
@@ -360,12 +363,16 @@ namespace UnityEngine
             set { level = value; Engine.Print(gameObject.name, "volume " + Engine.Num(value)); }
         }
 
-        public void Play() { isPlaying = true; Engine.Print(gameObject.name, "plays " + clip?.name); }
+        public void Play()
+        {
+            end = Engine.time + clip.length;
+            Engine.Print(gameObject.name, "plays " + clip.name);
+        }
 
         public void Stop()
         {
             if (isPlaying) Engine.Print(gameObject.name, "sound stops");
-            isPlaying = false;
+            end = 0;
         }
 
         internal override void Switched() => Engine.Print(gameObject.name, enabled ? "sound on" : "sound off");
