@@ -199,9 +199,8 @@ public class CollidingScript : MonoBehaviour
             if (col.gameObject.tag == "through" || col.gameObject.tag == "through1")
             {
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().Tooth_cameout_fun();
-                // Slots fill in order, whichever socket was touched. The first hit sets tooth1 and
-                // any later hit sets tooth2.
-                if (!tooth1)
+                // As in the pliers' branch, "through" sets tooth1 and "through1" sets tooth2.
+                if (col.gameObject.tag == "through")
                 {
                     tooth1 = true;
                 }
