@@ -41,6 +41,23 @@ public static class Program
         {
             Tap(Empty, new Vector3(Empty.x + dx, Empty.y + dy, 0), null);
         }
+        else if (w.Length > 2 && w[0] == "drag" && named.All(g => g != null) && named[0].GetComponent<DragingScript>())
+        {
+            // The press on the tool is the scene's pointer-down event, which calls OneDown.
+            Input.Press(named[0].transform.position);
+            named[0].GetComponent<DragingScript>().OneDown();
+            Engine.Step();
+            // The tool follows the pointer in one frame, and the contact starts or ends in the next.
+            foreach (var target in named.Skip(1))
+                foreach (var at in new[] { target.transform.position, Empty })
+                {
+                    Input.mousePosition = at;
+                    Engine.Step();
+                    Engine.Step();
+                }
+            Input.Release();
+            Engine.Step();
+        }
         else if (line.Trim() == "key escape")
         {
             Input.Key();
@@ -161,7 +178,62 @@ public static class Program
         game.Pause = Obj("Pause");
         game.PanelPauseThings = new[] { Obj("PanelPauseThings0", game.Pause.transform),
             Obj("PanelPauseThings1", game.Pause.transform), Obj("PanelPauseThings2", game.Pause.transform) };
+        Btn("Resume", game.Resume, game.PanelPauseThings[0].transform);
+        Btn("NXTBTN", game.NXTBTN, game.PanelPauseThings[2].transform);
+        Btn("Home", game.Home, game.Pause.transform);
+        Btn("Replay", game.Replay, game.Pause.transform);
         game.PanelPauseThings[2].SetActive(false);
         game.Pause.SetActive(false);
+        Btn("SettingsBTN", game.SettingsBTN);
+        Btn("Sound", game.Sound);
+        Btn("PauseBTN", game.PauseBTN);
+        Btn("MORE", game.MORE);
+
+        var demo = Add<Image>("DEMOIMAGE").gameObject;
+        demo.AddComponent<Animation>();
+        var sprites = Enumerable.Range(0, 5).Select(i => new Sprite("DEMO" + i)).ToArray();
+        GameObject Tool(string name, string tag)
+        {
+            var tool = Obj(name, null, tag);
+            var drag = tool.AddComponent<DragingScript>();
+            drag.DEMOIMAGE = demo;
+            drag.DEMO = sprites;
+            drag.GAMEscript = game;
+            tool.AddComponent<CollidingScript>();
+            tool.AddComponent<CircleCollider2D>();
+            return tool;
+        }
+        Add<Animation>("brushHead", Tool("brush", "bush").transform);
+        Tool("pick", "YELLOWPICK");
+        Tool("syringe", "injection");
+        Tool("drill", "Drill");
+        var pliers = Tool("pliers", "Plas");
+        pliers.AddComponent<Image>();
+        Add<Image>("pliersOpen", pliers.transform).enabled = false;
+        Tool("tooth", "tooth");
+        Add<ParticleSystem>("spray", Tool("sprayer", "mouth").transform);
+
+        GameObject Target<T>(string name, string tag) where T : Collider2D, new()
+        {
+            var target = Obj(name, null, tag);
+            target.AddComponent<T>();
+            return target;
+        }
+        foreach (var tag in new[] { "Yellow", "Yellow1", "Yellow2", "Yellow3", "Yellow4" })
+        {
+            var spot = Target<CircleCollider2D>(tag, tag);
+            spot.AddComponent<Animation>();
+            Add<ParticleSystem>(tag + "Dirt", spot.transform);
+        }
+        Target<CircleCollider2D>("BIGYellow", "BIGYellow").AddComponent<Animation>();
+        for (int i = 1; i <= 5; i++) Target<CircleCollider2D>("injection" + i, "injection").AddComponent<Animation>();
+        for (int i = 1; i <= 7; i++) Target<EdgeCollider2D>("Drill" + i, "Drill").AddComponent<Animation>();
+        foreach (var tag in new[] { "through", "through1" })
+        {
+            var socket = Target<CircleCollider2D>(tag, tag);
+            Add<Image>(tag + "NewTooth", socket.transform).enabled = false;
+            Add<Animation>(tag + "OldTooth", socket.transform);
+        }
+        Target<CircleCollider2D>("mouth", "mouth").AddComponent<ParticleSystem>().Play();
     }
 }
