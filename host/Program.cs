@@ -58,9 +58,9 @@ public static class Program
             Input.Release();
             Engine.Step();
         }
-        else if (line.Trim() == "key escape")
+        else if (w.Length == 2 && w[0] == "key" && w[1] == "escape")
         {
-            Input.Key();
+            Input.Escape();
             Engine.Step();
         }
         else if (w.Length == 2 && w[0] == "wait" && Num(w[1], out float s))

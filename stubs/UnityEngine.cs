@@ -283,7 +283,7 @@ namespace UnityEngine
 
         public static void Press(Vector3 at) { mousePosition = at; mouseDown = held = true; }
         public static void Release() { mouseUp = true; held = false; }
-        public static void Key() => escape = true;
+        public static void Escape() => escape = true;
 
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
@@ -330,9 +330,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() { isPlaying = true; Engine.Print(gameObject.name, "particles play"); }
-        public void Stop() { isPlaying = false; Engine.Print(gameObject.name, "particles stop"); }
+        public void Play() => Engine.Print(gameObject.name, "particles play");
+        public void Stop() => Engine.Print(gameObject.name, "particles stop");
     }
 
     /// <summary>A named placeholder with no sound in it; it lasts one second.</summary>
