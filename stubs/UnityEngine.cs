@@ -31,8 +31,6 @@ namespace UnityEngine
             if (!quiet) Out.WriteLine(who + ": " + what);
         }
 
-        public static string Num(float f) => f.ToString(CultureInfo.InvariantCulture);
-
         /// <summary>Destroys everything, the kept objects too, and forgets time, input and saved values.</summary>
         public static void Reset()
         {
@@ -54,16 +52,17 @@ namespace UnityEngine
             try { scenes[index].build(); } finally { quiet = false; }
         }
 
-        static List<MonoBehaviour> Scripts() => all.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+        /// <summary>The enabled components of a kind on active objects.</summary>
+        static List<T> Enabled<T>() where T : Behaviour =>
+            all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(b => b.enabled).ToList();
 
         /// <summary>One frame: trigger contacts, Start, Update, due coroutines, then a pending scene load.</summary>
         public static void Step()
         {
             time += FrameTime;
             Physics();
-            foreach (var b in Scripts()) if (b && !b.started) { b.started = true; b.Call("Start"); }
-            foreach (var b in Scripts()) if (b) b.Call("Update");
+            foreach (var b in Enabled<MonoBehaviour>()) if (b && !b.started) { b.started = true; b.Call("Start"); }
+            foreach (var b in Enabled<MonoBehaviour>()) if (b) b.Call("Update");
             foreach (var r in routines.ToArray())
                 if (!r.owner || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
                 else if (time >= r.due - 1e-6) Resume(r);
@@ -91,8 +90,7 @@ namespace UnityEngine
         /// <summary>Two enabled colliders on active objects touch when their circles of radius 0.5 overlap.</summary>
         static void Physics()
         {
-            var on = all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider2D>()
-                .Where(c => c.enabled).ToList();
+            var on = Enabled<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < on.Count; i++)
                 for (int j = i + 1; j < on.Count; j++)
@@ -359,7 +357,7 @@ namespace UnityEngine
         public float volume
         {
             get => level;
-            set { level = value; Engine.Print(gameObject.name, "volume " + Engine.Num(value)); }
+            set { level = value; Engine.Print(gameObject.name, "volume " + value.ToString(CultureInfo.InvariantCulture)); }
         }
 
         public void Play()
