@@ -19,16 +19,22 @@ public class DragingScript : MonoBehaviour
 
     void Start()
     {
+        // Until w8 runs, a release returns the tool to where it starts.
+        startPosition = transform.position;
         StartCoroutine(w8());
     }
 
     /// <summary>
-    /// The home position is the one the tool has 1 s after start.
+    /// The home position is the one the tool has 1 s after start. A tool held then keeps the one it
+    /// was grabbed at.
     /// </summary>
     IEnumerator w8()
     {
         yield return new WaitForSeconds(1f);
-        startPosition = transform.position;
+        if (!ABC)
+        {
+            startPosition = transform.position;
+        }
 
     }
 

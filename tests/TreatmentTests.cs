@@ -22,6 +22,17 @@ public class TreatmentTests : GameTest
     }
 
     [Fact]
+    public void ToolsGoHomeAfterReleasesInTheFirstSecond()
+    {
+        Do("click PauseBTN", "click Replay");
+        Transform brush = GameObject.Find("brush").transform, pick = GameObject.Find("pick").transform;
+        Vector3 brushHome = brush.position, pickHome = pick.position;
+        Do("click SettingsBTN", "drag brush Yellow Yellow1 Yellow2", "wait 1");
+        Assert.Equal(brushHome, brush.position);
+        Assert.Equal(pickHome, pick.position);
+    }
+
+    [Fact]
     public void PickShowsItsDemoAndAnimatesTheBigSpotOnce()
     {
         var lines = Do("drag pick BIGYellow BIGYellow");
