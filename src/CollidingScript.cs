@@ -10,10 +10,10 @@ public class CollidingScript : MonoBehaviour
 {
      /// <summary>
      /// The counters start at 1, so a yellow spot animates on the second brush entry. The first
-     /// entry only raises its count to 2. stackMY counts the injection or drill targets hit, offset
-     /// by one.
+     /// entry only raises its count to 2. targetsHit counts the injection or drill targets hit,
+     /// offset by one.
      /// </summary>
-     int yellowCount = 1, yellow1Count = 1, yellow2Count = 1, yellow3Count = 1, yellow4Count = 1, stackMY = 1;
+     int yellowCount = 1, yellow1Count = 1, yellow2Count = 1, yellow3Count = 1, yellow4Count = 1, targetsHit = 1;
     bool yellowPending = true, yellow1Pending = true, yellow2Pending = true, yellow3Pending = true, yellow4Pending = true;
     public bool BRUSHchk, fff, eee, ggg, hhh;
     public bool tooth1, tooth2;
@@ -106,13 +106,13 @@ public class CollidingScript : MonoBehaviour
             if (col.gameObject.tag == gameObject.tag)
             {
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().injection_fun();
-                stackMY++;
+                targetsHit++;
                 col.gameObject.GetComponent<CircleCollider2D>().enabled = false;
                 col.GetComponent<Animation>().Play();
             }
-            // A value of 6 means five targets hit. stackMY only grows, so the equality matches
+            // A value of 6 means five targets hit. targetsHit only grows, so the equality matches
             // once, but eee stays true afterwards.
-            if (stackMY == 6)
+            if (targetsHit == 6)
             {
                 eee = true;
             }
@@ -124,12 +124,12 @@ public class CollidingScript : MonoBehaviour
             if (col.gameObject.tag == gameObject.tag)
             {
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().Tooth_cameout_fun();
-                stackMY++;
+                targetsHit++;
                 col.gameObject.GetComponent<EdgeCollider2D>().enabled = false;
                 col.GetComponent<Animation>().Play();
             }
             // A value of 8 means seven targets hit.
-            if (stackMY == 8)
+            if (targetsHit == 8)
             {
                 ggg = true;
             }
