@@ -13,25 +13,25 @@ public class DragingScript : MonoBehaviour
     private Vector3 startPosition;
     public GameObject DEMOIMAGE;
     public Sprite[] DEMO;
-    bool ABC;
+    bool dragging;
     public MAINGAMEScript GAMEscript;
 
 
     void Start()
     {
-        // Until w8 runs, a release returns the tool to where it starts.
+        // Until SaveHomePosition runs, a release returns the tool to where it starts.
         startPosition = transform.position;
-        StartCoroutine(w8());
+        StartCoroutine(SaveHomePosition());
     }
 
     /// <summary>
     /// The home position is the one the tool has 1 s after start. A tool held then keeps the one it
     /// was grabbed at.
     /// </summary>
-    IEnumerator w8()
+    IEnumerator SaveHomePosition()
     {
         yield return new WaitForSeconds(1f);
-        if (!ABC)
+        if (!dragging)
         {
             startPosition = transform.position;
         }
@@ -83,9 +83,9 @@ public class DragingScript : MonoBehaviour
             DEMOIMAGE.GetComponent<Animation>().Play();      
         }
 
-        // ABC lets Update follow the pointer. startPosition is refreshed so release returns the
-        // tool to where it was grabbed.
-        ABC = true;
+        // dragging lets Update follow the pointer. startPosition is refreshed so release returns
+        // the tool to where it was grabbed.
+        dragging = true;
         startPosition = transform.position;
 
     }
@@ -94,7 +94,7 @@ public class DragingScript : MonoBehaviour
     /// The pliers come back 3 s after pulling a tooth. hhh is cleared so the next release shows the
     /// image at once. The PAN exit plays only after both teeth are out.
     /// </summary>
-    IEnumerator W8()
+    IEnumerator RestorePliers()
     {
 
         yield return new WaitForSeconds(3f);
@@ -119,7 +119,7 @@ public class DragingScript : MonoBehaviour
         {
 
             this.transform.position = startPosition;
-            ABC = false;
+            dragging = false;
             // Only the tools rotated in OneDown need their angle reset.
             if (tag == "Drill" || tag == "YELLOWPICK" || tag == "injection")
             {
@@ -131,15 +131,15 @@ public class DragingScript : MonoBehaviour
                 this.transform.localEulerAngles = new Vector3(0, 0, 0);
                 transform.GetChild(0).GetComponent<Image>().enabled = false;
 
-                // When hhh is true the pliers have just pulled a tooth and stay hidden until W8
-                // restores them.
+                // When hhh is true the pliers have just pulled a tooth and stay hidden until
+                // RestorePliers brings them back.
                 if (!GetComponent<CollidingScript>().hhh)
                 {
                     GetComponent<Image>().enabled = true;
                 }
                 else
                 {
-                    StartCoroutine(W8());
+                    StartCoroutine(RestorePliers());
                 }
             }
             // The flags are never cleared here, so once set, every later release replays the exit
@@ -190,7 +190,7 @@ public class DragingScript : MonoBehaviour
             }
         }
         // z is forced to 0 so the tool stays in the 2D plane.
-        if (Input.GetButton("Fire1") && ABC)
+        if (Input.GetButton("Fire1") && dragging)
         {
             Vector3 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             transform.position = new Vector3(position.x, position.y, 0);
