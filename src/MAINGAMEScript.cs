@@ -16,8 +16,8 @@ public class MAINGAMEScript : MonoBehaviour
     public GameObject Pause;
     public GameObject[] CloseMouth, OpenMouth, smileMouth, PanelPauseThings;
     public ParticleSystem[] paerticals;
-    bool soundCHK;
-    bool SettingsCHk;
+    bool musicOff;
+    bool settingsOpen;
     // Use this for initialization
     void Start()
     {
@@ -50,7 +50,7 @@ public class MAINGAMEScript : MonoBehaviour
         OpenMouth[patientIndex].SetActive(false);
         smileMouth[patientIndex].SetActive(true);
         PAN.GetComponent<Animation>().Play("SPRAYERgoneAnimation");
-        StartCoroutine(W8());
+        StartCoroutine(ShowFinished());
 
     }
 
@@ -58,7 +58,7 @@ public class MAINGAMEScript : MonoBehaviour
     /// Runs 3 s after the smile. It switches the panel to the finished state, shows Pause, and
     /// requests an interstitial ad.
     /// </summary>
-    IEnumerator W8()
+    IEnumerator ShowFinished()
     {
         yield return new WaitForSeconds(3f);
         PanelPauseThings[0].SetActive(false);
@@ -84,16 +84,16 @@ public class MAINGAMEScript : MonoBehaviour
     public void Sound()
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().button();
-        // soundCHK true means music is off. soundBTN's image marks that state.
-        if (!soundCHK)
+        // soundBTN's image shows while the music is off.
+        if (!musicOff)
         {
-            soundCHK = true;
+            musicOff = true;
             soundBTN.GetComponent<Image>().enabled = true;
             GameObject.Find("MusicManager").GetComponent<AudioSource>().enabled = false;
         }
         else
         {
-            soundCHK = false;
+            musicOff = false;
             soundBTN.GetComponent<Image>().enabled = false;
             GameObject.Find("MusicManager").GetComponent<AudioSource>().enabled = true;
         }
@@ -111,15 +111,15 @@ public class MAINGAMEScript : MonoBehaviour
     public void SettingsBTN()
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().button();
-        if (!SettingsCHk)
+        if (!settingsOpen)
         {
-            SettingsCHk = true;
+            settingsOpen = true;
             butns.GetComponent<Animation>().Play("SETTINGSBTN1Animation");
 
         }
         else
         {
-            SettingsCHk = false;
+            settingsOpen = false;
             butns.GetComponent<Animation>().Play("SETTINGSBTN2Animation");
         }
 
