@@ -17,7 +17,7 @@ public class SELECTIONScript : MonoBehaviour
     /// The showcased patient. LEFTBTN can raise it to 5, and RIGHTBTN treats 5 as 4.
     /// </summary>
     int index;
-    bool check = true;
+    bool canStep = true;
 
 
     private void Start()
@@ -25,7 +25,7 @@ public class SELECTIONScript : MonoBehaviour
         // A CrossPromotion object must exist in the scene.
         GameObject.Find("CrossPromotion").GetComponent<CrossPromotion>().hideCPIcon();
         Model3D[index].GetComponent<Animation>().Play("cameAnimation");
-        NAME(index);
+        ShowPatient(index);
     }
     private void Update()
     {
@@ -39,7 +39,7 @@ public class SELECTIONScript : MonoBehaviour
     /// <summary>
     /// Fills name, age, height and job. An index outside 0 to 4 leaves the texts unchanged.
     /// </summary>
-    void NAME(int patient)
+    void ShowPatient(int patient)
     {
 
  
@@ -81,18 +81,18 @@ public class SELECTIONScript : MonoBehaviour
 
     public void LEFTBTN()
     {
-         // check stays false until W8 finishes, which blocks both directions for 1 s.
-         if (index < 5 && check)
+         // canStep stays false until LockButton finishes, which blocks both directions for 1 s.
+         if (index < 5 && canStep)
         {
-            StartCoroutine(W8(2));
-            check = false;
+            StartCoroutine(LockButton(2));
+            canStep = false;
             GameObject.Find("SoundManager").GetComponent<SoundManager>().button();
            
                 index = index + 1;
             try
             {
                 Model3D[index].GetComponent<Animation>().Play("cameAnimation");
-                NAME(index);
+                ShowPatient(index);
                 Model3D[index - 1].GetComponent<Animation>().Play("GoneAnimation");
             } catch (System.Exception) {
                
@@ -107,9 +107,9 @@ public class SELECTIONScript : MonoBehaviour
 
 
     /// <summary>
-    /// side 1 locks BTNleft and any other value locks BTNright. Both paths restore check after 1 s.
+    /// side 1 locks BTNleft and any other value locks BTNright. Both restore canStep after 1 s.
     /// </summary>
-    System.Collections.IEnumerator W8(int side)
+    System.Collections.IEnumerator LockButton(int side)
     {
 
         if (side == 1)
@@ -129,19 +129,19 @@ public class SELECTIONScript : MonoBehaviour
         {
             BTNright.interactable = true;
         }
-        check = true;
+        canStep = true;
     }
 
     public void RIGHTBTN()
     {
-        if (check)
+        if (canStep)
         {
             // This starts even at index 0, so the button locks briefly while nothing moves.
-            StartCoroutine(W8(1));
+            StartCoroutine(LockButton(1));
 
             if (index >= 1)
             {
-                check = false;
+                canStep = false;
                 GameObject.Find("SoundManager").GetComponent<SoundManager>().button();
                 // Index 5 is clamped to 4 before stepping down.
                 if (index == 5)
@@ -151,7 +151,7 @@ public class SELECTIONScript : MonoBehaviour
                 Model3D[index].GetComponent<Animation>().Play("cameRightAnimation");
                 index = index - 1;
                 Model3D[index].GetComponent<Animation>().Play("goneRightAnimation");
-                NAME(index);
+                ShowPatient(index);
             }
         }
     }
