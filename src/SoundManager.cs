@@ -40,13 +40,13 @@ public class SoundManager : MonoBehaviour
 
         public void tooth_braek_fun()
         {
-            StartCoroutine(W8());
+            StartCoroutine(PlayToothBreakLater());
         }
 
     /// <summary>
     /// Waits 2.5 s, then plays regardless of the current clip and interrupts it.
     /// </summary>
-    IEnumerator W8()
+    IEnumerator PlayToothBreakLater()
     {
 
         yield return new WaitForSeconds(2.5f);
