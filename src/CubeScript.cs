@@ -23,7 +23,7 @@ public class CubeScript : MonoBehaviour
         uiTouch(gameObject);
     }
 
-    IEnumerator w8()
+    IEnumerator LoadMainGame()
     {
         yield return new WaitForSeconds(0.3f);
         Initiate.Fade("MainGame", Color.black, 3f);
@@ -40,11 +40,7 @@ public class CubeScript : MonoBehaviour
 
             // The Vector2 becomes a Vector3 with z = 0, so the renderer bounds must span z = 0 to
             // register a hit.
-            bool t = go.GetComponent<MeshRenderer>().bounds.Contains(rayPos);
-
-
-
-            if (t)
+            if (go.GetComponent<MeshRenderer>().bounds.Contains(rayPos))
             {
                 Debug.Log(go.name);
                 // Tags Whole to Whole4 map to patients 0 to 4, which MAINGAMEScript.Start reads.
@@ -75,7 +71,7 @@ public class CubeScript : MonoBehaviour
 
           
                         PlayerPrefs.Save();
-                StartCoroutine(w8());
+                StartCoroutine(LoadMainGame());
 
 
             }
