@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class mainMENUScript : MonoBehaviour
 {
-    bool NEW;
+    bool playPressed;
     // Use this for initialization
     void Start()
     {
@@ -12,7 +12,7 @@ public class mainMENUScript : MonoBehaviour
         musicManager.GetComponent<AudioSource>().volume = 1.0f;
 
         //CrossPromotion
-        GameObject CP = GameObject.Find("CrossPromotion"); ;
+        GameObject CP = GameObject.Find("CrossPromotion");
         CP.GetComponent<CrossPromotion>().showCPIcon();
     }
 
@@ -26,16 +26,16 @@ public class mainMENUScript : MonoBehaviour
         musicManager.GetComponent<AudioSource>().volume = 0.3f;
 
         //CrossPromotion
-        GameObject CP = GameObject.Find("CrossPromotion"); ;
+        GameObject CP = GameObject.Find("CrossPromotion");
         CP.GetComponent<CrossPromotion>().hideCPIcon();
         // Lets Update begin waiting for level 1 to load.
-        NEW = true;
+        playPressed = true;
     }
     // Update is called once per frame
     void Update()
     {
         //AFter successfully download new level
-        if (NEW == true)
+        if (playPressed)
         {
             // Waits until level 1 is fully streamed (progress 1), polling every frame.
             if (Application.GetStreamProgressForLevel(1) == 1)
